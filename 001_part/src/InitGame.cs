@@ -131,15 +131,15 @@ using UnityEngine.UI;
 			print ("MaxPoint:" + MaxPoint);
 			print ("YourPoint:" + YourPoint);
 			PlayerPrefs.DeleteKey(Tag_LevelStarsCount);
-			// Above 80% of the maximum gives three stars, above 60% two and above 20% one; a score
-			// exactly on 80% or 60% meets none of the strict tests and gets zero.
+			// Above 80% of the maximum gives three stars, above 60% up to 80% two, and above 20% up
+			// to 60% one.
 			if(YourPoint > (MaxPoint*80/100)){
 				print("Level_" + LevelNumber + "_StarsCount:3");
 				PlayerPrefs.SetInt(Tag_LevelStarsCount,3);
-			}else if ((MaxPoint*80/100) > YourPoint && YourPoint > (MaxPoint*60/100)){
+			}else if ((MaxPoint*80/100) >= YourPoint && YourPoint > (MaxPoint*60/100)){
 				print("Level_" + LevelNumber + "_StarsCount:2");
 				PlayerPrefs.SetInt(Tag_LevelStarsCount,2);
-			}else if ((MaxPoint*60/100) > YourPoint && YourPoint > (MaxPoint*20/100)){
+			}else if ((MaxPoint*60/100) >= YourPoint && YourPoint > (MaxPoint*20/100)){
 				print("Level_" + LevelNumber + "_StarsCount:1");
 				PlayerPrefs.SetInt(Tag_LevelStarsCount,1);
 			}else{
@@ -213,9 +213,8 @@ using UnityEngine.UI;
 		}
 		//When the collision is the correct time minus.
 		public void CrashTime(float v){
-			// This lowers LevelTime, which the star maximum is based on, not the running clock in
-			// tempLevelTime.
-			LevelTime -= v;
+			// The seconds come off the running clock; the star maximum stays.
+			tempLevelTime -= v;
 		}
 		
 		//Returns to the level to restart the level.

@@ -10,9 +10,9 @@ public class policeRadio : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Sound is off unless the "isSound" preference has been set, so by default the radio is
-		// paused; Pause keeps the playback position for when sound returns.
-		if (PlayerPrefsX.GetBool ("isSound", false)) {
+		// Follows the game sound that Ses saves; Pause keeps the playback position for when sound
+		// returns.
+		if (PlayerPrefsX.GetBool ("GameSound", false)) {
 			if(!GetComponent<AudioSource>().isPlaying){
 				GetComponent<AudioSource>().Play();
 			}

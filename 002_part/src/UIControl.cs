@@ -62,7 +62,8 @@ public partial class UIControl : MonoBehaviour {
 	}
 	
 	public virtual void Camera_Change() {
-			// Cycles 1→2→3→4→1 from the field, not the saved value; any other id stays unchanged.
+			// Cycles 1→2→3→4→1 from the saved view; any other id stays unchanged.
+			m_Camera_Id = PlayerPrefs.GetInt("m_Camera_Id");
 			if(m_Camera_Id == 1)  m_Camera_Id = 2;
 		else if(m_Camera_Id == 2)  m_Camera_Id = 3;
 		else if(m_Camera_Id == 3)  m_Camera_Id = 4;
