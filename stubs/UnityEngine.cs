@@ -55,8 +55,9 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            var waking = value && !activeSelf;
             activeSelf = value;
-            if (value) Engine.Wake(this);
+            if (waking) Engine.Wake(this);
         }
 
         public T AddComponent<T>() where T : Component, new()

@@ -84,7 +84,7 @@ public class DrivingTests : HostScene
     {
         Run("load FreeDriving", "frames 1");
         Assert.True(Get<AudioSource>("PoliceCar").isPlaying);
-        Run("tap 60 170", "frames 1", "frames 1");
+        Run("tap 60 170", "frames 2");
         Assert.False(Get<AudioSource>("PoliceCar").isPlaying);
     }
 
@@ -101,7 +101,7 @@ public class DrivingTests : HostScene
     {
         Run("load FreeDriving", "frames 1");
         var atRest = Find("Rotor").transform.rotation.eulerAngles.y;
-        Run("send SpeedSlider change true", "slide SpeedSlider 1", "frames 1", "frames 1");
+        Run("send SpeedSlider change true", "slide SpeedSlider 1", "frames 2");
         Assert.True(Find("Rotor").transform.rotation.eulerAngles.y - atRest > 1.5f * atRest);
         Assert.True(Find("TailRotor").transform.rotation.eulerAngles.z > 0);
     }
