@@ -65,11 +65,6 @@ public static class Scenes
 
     static void Level()
     {
-        var car = Obj("Car", tag: "Car");
-        car.AddComponent<AudioSource>();
-        car.AddComponent<CrashControl>();
-        car.AddComponent<CarControl>();
-        Engine.objects.Remove(car); // a prefab: an asset, not a scene object
         Obj("StartPoint").transform.position = new Vector3(50, 0, 50);
         for (int i = 1; i <= 3; i++) Obj("CheckPoint" + i, tag: "CheckPoint");
         Obj("Finish").AddComponent<CarParkingControl>();
@@ -83,7 +78,7 @@ public static class Scenes
         var stars = Obj("LevelStars", completed);
         Obj("Stars", stars).AddComponent<Image>();
         var game = Obj("InitGame").AddComponent<InitGame>();
-        game.PlayCars = new[] { car };
+        game.PlayCars = new[] { Car("Car"), Car("Car2") };
         game.Level_UIs = new[] { ui };
         game.LevelCompleted = completed;
         game.LevelFailed = Obj("LevelFailed", active: false);
@@ -110,6 +105,16 @@ public static class Scenes
         var part = Obj("Part1", model);
         part.AddComponent<pb_Object>();
         Obj("Part2", part).AddComponent<pb_Object>();
+    }
+
+    static GameObject Car(string name)
+    {
+        var car = Obj(name, tag: "Car");
+        car.AddComponent<AudioSource>();
+        car.AddComponent<CrashControl>();
+        car.AddComponent<CarControl>();
+        Engine.objects.Remove(car); // a prefab: an asset, not a scene object
+        return car;
     }
 
     static void FreeDriving()

@@ -13,6 +13,10 @@ public class LevelTests : HostScene
         Assert.Equal("199", TextOf("gameTime"));
         Assert.Equal("0 / 3", TextOf("parkImage_Text"));
         Assert.Equal(50f, Find("Car(Clone)").transform.position.x);
+        PlayerPrefs.SetString("PlayerCar", "Car2");
+        Run("load Level_3", "frames 1");
+        Assert.Equal(50f, Find("Car2(Clone)").transform.position.x);
+        Assert.Equal("Car2", PlayerPrefs.GetString("PlayerCar"));
     }
 
     [Fact]
@@ -37,8 +41,11 @@ public class LevelTests : HostScene
     public void TimeOutFailsTheLevelAndShowsTheAd()
     {
         var ads = StartAppWrapper.shown;
-        Run("load Level_0", "frames 151 1");
+        Run("load Level_0", "frames 150 1");
         Assert.True(Find("LevelFailed").activeSelf);
+        Assert.False(Find("LevelUI").activeSelf);
+        Assert.Equal(0.05f, Time.timeScale);
+        Run("frames 2 1");
         Assert.False(Find("WarningSensor").activeSelf);
         Assert.False(Get<CarParkingControl>("Finish").enabled);
         Assert.Equal(0f, Get<AudioSource>("Car(Clone)").volume);

@@ -34,9 +34,8 @@ using UnityEngine.UI;
 		//Get Car Prefab By Name
 		void SetupCar(){
 			GameObject StartPoint = GameObject.Find("StartPoint");
-			// This writes the first car's name just before the check, so the HasKey test always
-			// passes and the first car is always used.
-			PlayerPrefs.SetString("PlayerCar",PlayCars[0].name);
+			// The first car is the default when no car has been chosen yet.
+			if(!PlayerPrefs.HasKey("PlayerCar")) PlayerPrefs.SetString("PlayerCar",PlayCars[0].name);
 			if (PlayerPrefs.HasKey("PlayerCar")) {
 				foreach (GameObject tCar in PlayCars) {
 					if(tCar.name == PlayerPrefs.GetString("PlayerCar")){
@@ -200,12 +199,12 @@ using UnityEngine.UI;
 					GameObject.Find("parkImage_Text").GetComponent<Text>().text = (TotalCheckPointsCount - CheckPoints.Length) + " / " + TotalCheckPointsCount;
 				}
 				CheckTime();
-				// While the back panel is open, time is held near zero every frame; otherwise it
-				// is put back to 1 each frame.
+				// While the back panel is open, time is held near zero every frame; otherwise, unless
+				// the clock has just ended the level, it is put back to 1 each frame.
 				if(LevelBack.activeInHierarchy){
 					LevelUI_SetActive(false);
 					Time.timeScale = 0.00001f;
-				}else{
+				}else if(isLiveLevel){
 					LevelUI_SetActive(true);
 					Time.timeScale = 1f;
 				}

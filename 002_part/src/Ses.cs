@@ -37,11 +37,11 @@ public partial class Ses : MonoBehaviour {
 		
 		if( GUI.Button( new Rect(  Screen.width*1/26,  Screen.height*3/14,  Screen.height/5.5f,  Screen.height/5.5f  ), textureOpen ) ) {
 			// Toggles from the listener's real pause state, so it also resumes after Pause;
-			// isSound flips independently.
+			// isSound follows that state.
 			if(AudioListener.pause == cntr)  startSound();
 			else                             stopSound();
 			
-			isSound = ! isSound;
+			isSound = ! AudioListener.pause;
 		}
 	}
 }
