@@ -23,23 +23,21 @@ public partial class Ayna : MonoBehaviour {
 	
 	
 	public virtual void OnGUI () {
-		bool cntr = true;
-		
 		GUI.backgroundColor = UnityEngine.Color.clear;
 		GUI.color           = new Color32(255, 255, 255, 100);
 		
 		// Top-right square with a side of one 5.5th of screen height; at 1920×1080 it sits at x
 		// 1624, y about 39, side about 196.
 		if( GUI.Button( new Rect(  Screen.width*22/26,  Screen.height*0.5f/14,  Screen.height/5.5f,  Screen.height/5.5f  ), textureAyna ) ) {
-				if(m_Camera_1.enabled == cntr) {
+				if(m_Camera_1.enabled) {
 					 m_Camera_1.enabled = false;
 					 m_Camera_2.enabled = true;
 					 m_Camera_3.enabled = false;
-				}else if(m_Camera_2.enabled == cntr) {
+				}else if(m_Camera_2.enabled) {
 					 m_Camera_1.enabled = false;
 					 m_Camera_2.enabled = false;
 					 m_Camera_3.enabled = true;
-				}else if(m_Camera_3.enabled == cntr) {
+				}else if(m_Camera_3.enabled) {
 					 m_Camera_1.enabled = true;
 					 m_Camera_2.enabled = false;
 					 m_Camera_3.enabled = false;

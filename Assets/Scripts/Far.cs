@@ -23,18 +23,12 @@ public partial class Far : MonoBehaviour {
 		if( GUI.Button( new Rect(  Screen.width*22/26,  Screen.height*3/14,  Screen.height/5.5f,  Screen.height/5.5f  ), textureFar ) ) {
 			// True here turns the lights on, so the flag is true while they are meant to be off.
 			if( isLightOpen ) {
-				int i = 0;
-				GameObject[] temp = lights;
-				int count = temp.Length;
-				for(i=0; i<count; i++) {
-						temp[i].GetComponent<Light>().enabled = true;
+				for(int i=0; i<lights.Length; i++) {
+						lights[i].GetComponent<Light>().enabled = true;
 				}
 			}else {
-				int i = 0;
-				GameObject[] temp = lights;
-				int count = temp.Length;
-				for(i=0; i<count; i++) {
-						temp[i].GetComponent<Light>().enabled = false;
+				for(int i=0; i<lights.Length; i++) {
+						lights[i].GetComponent<Light>().enabled = false;
 				}
 			}
 			

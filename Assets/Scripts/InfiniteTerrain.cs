@@ -60,7 +60,7 @@ using UnityEngine;
 		
 		// Update is called once per frame
 		void Update () {
-			Vector3 position = new Vector3(PlayerObject.transform.position.x, PlayerObject.transform.position.y, PlayerObject.transform.position.z);
+			Vector3 position = PlayerObject.transform.position;
 			Terrain terrain = null;
 			int xMove = 0;
 			int zMove = 0;

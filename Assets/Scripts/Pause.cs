@@ -9,8 +9,7 @@ public partial class Pause : MonoBehaviour {
 	
 	public virtual void OnGUI () {
 		GUI.backgroundColor = UnityEngine.Color.clear;
-		int transparan = 125;
-		GUI.color = new Color32(255, 255, 255, (byte)transparan);
+		GUI.color = new Color32(255, 255, 255, 125);
 		
 		// Same spot as the restart button.
 		if( GUI.Button( new Rect(  Screen.width*1/26,  Screen.height*0.5f/14,  Screen.height/5.5f,  Screen.height/5.5f  ), bg_texture ) ) {

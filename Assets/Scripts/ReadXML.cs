@@ -144,7 +144,7 @@ using UnityEngine.SceneManagement;
 					PathLanguage += CheckLanguage();
 
 				//Wake up each UI text by changing appropriate row.
-                foreach (UnityEngine.UI.Text i in GameObject.FindObjectsOfType<UnityEngine.UI.Text>())
+                foreach (Text uiText in GameObject.FindObjectsOfType<Text>())
                 {
                     string nValue = string.Empty;  //NewValue
 
@@ -153,15 +153,15 @@ using UnityEngine.SceneManagement;
                     switch (ReadMode)
                     {
                         case ReadModeType.UIText:
-                            nValue = GetText(i.GetComponent<UnityEngine.UI.Text>().text);
+                            nValue = GetText(uiText.text);
                             break;
                         case ReadModeType.UIName:
-                            nValue = GetText(i.GetComponent<UnityEngine.UI.Text>().name);
+                            nValue = GetText(uiText.name);
                             break;
                     }
 
                     if (nValue != string.Empty)
-                        i.GetComponent<UnityEngine.UI.Text>().text = nValue;
+                        uiText.text = nValue;
 				}
 
 			}catch(Exception e) {

@@ -29,17 +29,14 @@ public partial class Ses : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI () {
-		bool cntr = true;
-		
 		GUI.backgroundColor = UnityEngine.Color.clear;
-		int transparan = 125;
-		GUI.color = new Color32(255, 255, 255, (byte)transparan);
+		GUI.color = new Color32(255, 255, 255, 125);
 		
 		if( GUI.Button( new Rect(  Screen.width*1/26,  Screen.height*3/14,  Screen.height/5.5f,  Screen.height/5.5f  ), textureOpen ) ) {
 			// Toggles from the listener's real pause state, so it also resumes after Pause;
 			// isSound follows that state.
-			if(AudioListener.pause == cntr)  startSound();
-			else                             stopSound();
+			if(AudioListener.pause)  startSound();
+			else                     stopSound();
 			
 			isSound = ! AudioListener.pause;
 		}
