@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class scroolBarControl : MonoBehaviour
 {
 
-    public const float DefaultVolumeLevel = .5f;
+    public const float DefaultSliderValue = .5f;
     public bool isChange;
     public Slider motorSlider;
     private void LateUpdate()
@@ -40,17 +40,17 @@ public class scroolBarControl : MonoBehaviour
     /// </summary>
     public void normaleDondur()
     {
-        if (motorSlider.value > DefaultVolumeLevel)
+        if (motorSlider.value > DefaultSliderValue)
         {
             motorSlider.value -= 0.01f;
         }
-        else if (motorSlider.value < DefaultVolumeLevel)
+        else if (motorSlider.value < DefaultSliderValue)
         {
             motorSlider.value += 0.01f;
         }
         else
         {
-            motorSlider.value = DefaultVolumeLevel;
+            motorSlider.value = DefaultSliderValue;
         }
     }
 
